@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class ClearnDustAddIn : MonoBehaviour {
+	int temp = 0;
+	public int numOfDust = 1;
+	// Use this for initialization
+	void Start () {
+		temp = 0;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	/// <summary>
+	/// Counts each call; true from the numOfDust-th call on.
+	/// </summary>
+	public bool canDel(){
+		temp++;
+		if (temp < numOfDust)
+			return false;
+
+		return true;
+	}
+
+}
