@@ -20,11 +20,11 @@ public class BannerControlClick : MonoBehaviour {
         // With both flags set, show then hide runs, so the banner ends hidden.
         if (turnOn)
         {
-            GameManager.ShowBanner();
+            MyAdsManager.ShowBanner();
         }
         if (turnOff)
         {
-            GameManager.HideBanner();
+            MyAdsManager.HideBanner();
         }
     }
 }

@@ -21,7 +21,7 @@ public class CallLoad : MonoBehaviour {
 
 	public void callLoad(){
 		// The mini loading is only called while fewer than 4 ads have been shown.
-		if (GameManager.numAdsShow <4) {
+		if (MyAdsManager.GetNumAdsShow() <4) {
 			miniLoading.Call ();
 		}
 	}

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Drawing surface whose brush behaviour is chosen by mode; draws only while the left button is
-/// held and the game is in its play step.
+/// held and the game is in its drawing step.
 /// </summary>
 public class DrawnFinal : MonoBehaviour {
 	public Texture2D muc;
@@ -95,7 +95,7 @@ public class DrawnFinal : MonoBehaviour {
 			return;
 		}
 
-		if (GamePlayManager.currentStep != GamePlayManager.STEP.PLAY)
+		if (GamePlayManager.currentStep != GamePlayManager.STEP.TEXTEDITOR)
 						return;
 
 		if (this.mode == MODE.ADDTEXT) {
@@ -111,11 +111,11 @@ public class DrawnFinal : MonoBehaviour {
 				Debug.Log (mucW + "," + mucH);
 
 				Color[] mucColor = muc.GetPixels (0, 0, mucW, mucH, 0);
-				Color[] eraseColor = eraseTex.GetPixels (mcX - mucW / 2, mcY - mucH/2, mucW, mucH, 0);
+				Color[] eraseColorUnder = eraseTex.GetPixels (mcX - mucW / 2, mcY - mucH/2, mucW, mucH, 0);
 				for (int i = 0; i < mucColor.Length; i++) {
 						// Transparent stamp pixels keep what was already drawn.
 						if (mucColor [i].a == 0)
-								mucColor [i] = eraseColor [i];
+								mucColor [i] = eraseColorUnder [i];
 				}  
 				eraseTex.SetPixels (mcX - mucW / 2, mcY - mucH / 2, mucW, mucH, mucColor, 0);
 				eraseTex.Apply ();

@@ -12,13 +12,15 @@ public class MiniLoadingScript : MonoBehaviour {
 	public Animator ani; 
 	// Use this for initialization
 	void Start () {
+		sr = LoadingObject.GetComponent<SpriteRenderer>();
+		tempSprite = sr.sprite;
 		LoadingObject.SetActive(false);
 	}
 
 	public void Call(){
 		Debug.Log("call loading");
 		LoadingObject.SetActive(true);
-		GameManager.HideBanner ();
+		MyAdsManager.HideBanner ();
 		// Both values are set in the same frame, so the animator only reads stage 1.
 		ani.SetInteger("stage",0);
 		ani.SetInteger("stage",1);
@@ -44,7 +46,7 @@ public class MiniLoadingScript : MonoBehaviour {
 			sr.sprite = SpriteCutter.Cut (tempSprite, 1, (i)*(1f/TimeToLoad), new Vector2 (0f, 0f));
             if (i == 5)
             {
-                GameManager.ShowInterStitial();
+                MyAdsManager.ShowInterStitial();
             }
 		} 
 
@@ -67,7 +69,7 @@ public class MiniLoadingScript : MonoBehaviour {
         if (numAdsShow < 4)
         {
             numAdsShow++;
-            GameManager.ShowInterStitial();
+            MyAdsManager.ShowInterStitial();
         }//ad show
        
         totalShow++;
@@ -75,7 +77,7 @@ public class MiniLoadingScript : MonoBehaviour {
 
     public void NextScene()
     {
-        GameManager.ShowBanner();
+        MyAdsManager.ShowBanner();
         LoadingObject.SetActive(false);
     }
     void OnDestroy()

@@ -50,7 +50,7 @@ public class MoveEffect : MonoBehaviour {
 	/// After the tween, resets the drag origin to the new local position.
 	/// </summary>
 	void onC(){
-		Drag drag = GetComponent<Drag> ();
+		SimpleDrag drag = GetComponent<SimpleDrag> ();
 		if(drag != null)
 			drag.setStartPoint(transform.localPosition);
 	}

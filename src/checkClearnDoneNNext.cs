@@ -35,7 +35,7 @@ public class checkClearnDoneNNext : MonoBehaviour {
 
 	void onE(){
 		// Resets the drag origin to where the tween landed so drags start from the new place.
-		Drag drag = myO.GetComponent<Drag> ();
+		SimpleDrag drag = myO.GetComponent<SimpleDrag> ();
 		if(drag != null)
 			drag.setStartPoint(myO.transform.localPosition);
 	}

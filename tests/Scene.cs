@@ -1,0 +1,72 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from an empty scene with a camera at the origin: 800 x 600 screen pixels, 100 a
+/// world unit, so the world point (x, y) is the screen point (400 + 100x, 300 + 100y).
+/// </summary>
+public abstract class Scene
+{
+    protected Scene()
+    {
+        Host.Clear();
+        Make("CameraP", new Vector3(0, 0, -10), typeof(Camera));
+    }
+
+    protected static GameObject Make(string name, Vector3 position, params Type[] components)
+    {
+        GameObject g = new GameObject(name);
+        g.transform.position = position;
+        foreach (Type t in components) g.AddComponent(t);
+        return g;
+    }
+
+    protected static T Make<T>(string name, Vector3 position, params Type[] more) where T : Component
+    {
+        T c = Make(name, position, more).AddComponent<T>();
+        return c;
+    }
+
+    protected static Texture2D Texture(int width, int height, Color color)
+    {
+        Texture2D t = new Texture2D(width, height);
+        for (int i = 0; i < width; i++)
+            for (int j = 0; j < height; j++)
+                t.SetPixel(i, j, color);
+        return t;
+    }
+
+    protected static Sprite SpriteOf(Texture2D t)
+    {
+        return Sprite.Create(t, new Rect(0, 0, t.width, t.height), new Vector2(0.5f, 0.5f));
+    }
+
+    /// <summary>A sprite-drawn object of that size in pixels.</summary>
+    protected static SpriteRenderer Drawn(string name, Vector3 position, int width, int height, Color color, params Type[] components)
+    {
+        SpriteRenderer sr = Make(name, position, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
+        sr.sprite = SpriteOf(Texture(width, height, color));
+        foreach (Type t in components) sr.gameObject.AddComponent(t);
+        return sr;
+    }
+
+    /// <summary>Presses the mouse at a world point, runs a frame, releases it and runs another.</summary>
+    protected static void Click(Vector3 world)
+    {
+        Host.Press(400 + world.x * 100, 300 + world.y * 100);
+        Host.Frame();
+        Host.Release();
+        Host.Frame();
+    }
+
+    protected static int Count(Texture2D t, Func<Color, bool> test)
+    {
+        int n = 0;
+        foreach (Color c in t.GetPixels())
+            if (test(c)) n++;
+        return n;
+    }
+}
