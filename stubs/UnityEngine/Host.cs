@@ -60,7 +60,14 @@ namespace UnityEngine
             /// <summary>Runs the routine to its next yield and sets when it goes on.</summary>
             internal void Step()
             {
-                if (!routine.MoveNext())
+                bool more;
+                try { more = routine.MoveNext(); }
+                catch (System.Exception e)
+                {
+                    Debug.Log(e);
+                    more = false;
+                }
+                if (!more)
                 {
                     coroutine.done = cancelled = true;
                     return;

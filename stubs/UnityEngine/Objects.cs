@@ -241,7 +241,12 @@ namespace UnityEngine
             if (m == null) return null;
             object result;
             try { result = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+            catch (TargetInvocationException e)
+            {
+                // As in the engine, a script's exception is logged and the frame goes on.
+                Debug.Log(e.InnerException);
+                return null;
+            }
             IEnumerator routine = result as IEnumerator;
             if (routine != null && this is MonoBehaviour) ((MonoBehaviour)this).StartCoroutine(routine);
             return result;
