@@ -1,11 +1,12 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts from an empty scene with a camera at the origin: 800 x 600 screen pixels, 100 a
+/// Each test starts from an empty scene with a camera ("CameraP", with FullScreen) at the origin: 800 x 600 screen pixels, 100 a
 /// world unit, so the world point (x, y) is the screen point (400 + 100x, 300 + 100y).
 /// </summary>
 public abstract class Scene
@@ -13,7 +14,7 @@ public abstract class Scene
     protected Scene()
     {
         Host.Clear();
-        Make("CameraP", new Vector3(0, 0, -10), typeof(Camera));
+        Make("CameraP", new Vector3(0, 0, -10), typeof(Camera), typeof(FullScreen));
     }
 
     protected static GameObject Make(string name, Vector3 position, params Type[] components)
@@ -60,6 +61,29 @@ public abstract class Scene
         Host.Frame();
         Host.Release();
         Host.Frame();
+    }
+
+    /// <summary>The file URL of one of the promotion server's files in stubs/server.</summary>
+    protected static string Server(string file)
+    {
+        string dir = AppContext.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(dir, "stubs", "server"))) dir = Path.GetDirectoryName(dir);
+        return new Uri(Path.Combine(dir, "stubs", "server", file)).AbsoluteUri;
+    }
+
+    /// <summary>"LoadAdsApp" as the scene holds it, its settings pointed at the server's files.</summary>
+    protected static GameObject AdsApp(string policy = "policy.xml", string promo = "promo.xml")
+    {
+        GameObject app = Make("LoadAdsApp", Vector3.zero);
+        app.SetActive(false);
+        app.AddComponent<MyAdsManager>();
+        app.AddComponent<TestConnect>().url = Server("policy.xml");
+        app.AddComponent<LoadRemotePolicy>().url = Server(policy);
+        app.AddComponent<LoadXmlImage>().url = Server(promo);
+        app.SetActive(true);
+        Host.Frame();
+        Host.Frame();
+        return app;
     }
 
     protected static int Count(Texture2D t, Func<Color, bool> test)
