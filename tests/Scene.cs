@@ -13,6 +13,11 @@ public abstract class Scene
 {
     protected Scene()
     {
+        NewScene();
+    }
+
+    protected static void NewScene()
+    {
         Host.Clear();
         Make("CameraP", new Vector3(0, 0, -10), typeof(Camera), typeof(FullScreen));
     }
@@ -81,8 +86,7 @@ public abstract class Scene
         app.AddComponent<LoadRemotePolicy>().url = Server(policy);
         app.AddComponent<LoadXmlImage>().url = Server(promo);
         app.SetActive(true);
-        Host.Frame();
-        Host.Frame();
+        Host.Run(0.1f);
         return app;
     }
 
