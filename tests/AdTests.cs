@@ -104,11 +104,10 @@ public class AdTests : Scene
     public void TheBannerButtonsTurnTheBannerOnAndOff()
     {
         AdsApp();
-        BannerControlClick on = Make<BannerControlClick>("On", new Vector3(-2, 0, 0), typeof(BoxCollider2D));
+        BannerControlClick on = Button<BannerControlClick>("On", new Vector3(-2, 0, 0));
         on.turnOn = true;
         on.turnOff = false;
-        Make<BannerControlClick>("Off", new Vector3(2, 0, 0), typeof(BoxCollider2D));
-        on.GetComponent<BoxCollider2D>().size = GameObject.Find("Off").GetComponent<BoxCollider2D>().size = Vector2.one;
+        Button<BannerControlClick>("Off", new Vector3(2, 0, 0));
         Host.Frame();
         Click(new Vector3(-2, 0, 0));
         Assert.True(MyAdsManager.banner.visible);

@@ -61,7 +61,7 @@ public class LoadingTests : Scene
     {
         AdsApp();
         MiniLoadingScript loading = MiniLoading();
-        Make<CallLoad>("CallLoad", new Vector3(2, 2, 0), typeof(BoxCollider2D)).GetComponent<BoxCollider2D>().size = Vector2.one;
+        Button<CallLoad>("CallLoad", new Vector3(2, 2, 0));
         Host.Frame();
         MyAdsManager.ShowBanner();
 

@@ -64,12 +64,8 @@ public class MenuTests : Scene
     [Fact]
     public void FinishingRaisesTheStoredLevelAndLockedLevelsAreGreyAndTakeNoPress()
     {
-        UpdateLevel three = Make<UpdateLevel>("Win3", new Vector3(-2, 0, 0), typeof(BoxCollider2D));
-        three.LevelToUnlock = 3;
-        three.GetComponent<BoxCollider2D>().size = Vector2.one;
-        UpdateLevel two = Make<UpdateLevel>("Win2", new Vector3(2, 0, 0), typeof(BoxCollider2D));
-        two.LevelToUnlock = 2;
-        two.GetComponent<BoxCollider2D>().size = Vector2.one;
+        Button<UpdateLevel>("Win3", new Vector3(-2, 0, 0)).LevelToUnlock = 3;
+        Button<UpdateLevel>("Win2", new Vector3(2, 0, 0)).LevelToUnlock = 2;
         Host.Frame();
         Click(new Vector3(-2, 0, 0));
         Click(new Vector3(2, 0, 0));
@@ -94,11 +90,9 @@ public class MenuTests : Scene
     {
         GameObject panel = Make("Panel", Vector3.zero);
         panel.SetActive(false);
-        GUIactive show = Make<GUIactive>("Show", new Vector3(-2, 0, 0), typeof(BoxCollider2D));
-        GUIactive hide = Make<GUIactive>("Hide", new Vector3(2, 0, 0), typeof(BoxCollider2D));
+        GUIactive show = Button<GUIactive>("Show", new Vector3(-2, 0, 0)), hide = Button<GUIactive>("Hide", new Vector3(2, 0, 0));
         show.myGUI = hide.myGUI = panel;
         hide.mode = GUIactive.MODE.HIDE;
-        show.GetComponent<BoxCollider2D>().size = hide.GetComponent<BoxCollider2D>().size = Vector2.one;
         Host.Frame();
         Click(new Vector3(-2, 0, 0));
         Assert.True(panel.activeSelf);

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -15,8 +16,7 @@ public class NailTests : Scene
         perView = Make("PerView", Vector3.zero);
         nails = new[] { Nail("Nail0", -2, allView), Nail("Nail1", 0, allView), Nail("Nail2", 2, allView) };
         big = Nail("BigNail", 0, perView);
-        Make<Back2All>("Back", new Vector3(3, 2, 0), typeof(BoxCollider2D)).GetComponent<BoxCollider2D>().size = Vector2.one;
-        GameObject.Find("Back").transform.parent = perView.transform;
+        Button<Back2All>("Back", new Vector3(3, 2, 0)).transform.parent = perView.transform;
 
         GameObject g = Make("GamePlay", Vector3.zero);
         g.SetActive(false);
@@ -71,21 +71,21 @@ public class NailTests : Scene
         Assert.All(nails, n => Assert.Equal(Pink, Tex(n).GetPixel(3, 3)));
         Tex(nails[2]).SetPixel(5, 5, Blue);
         Drawn("Sticker", new Vector3(2, 0, 0), 4, 4, Color.white, typeof(PolygonCollider2D)).transform.parent = nails[2].minithingOnThis;
-        nails[2].minithingOnThis.GetChild0().collider2D.enabled = false;
+        nails[2].minithingOnThis.Cast<Transform>().First().collider2D.enabled = false;
 
         Click(new Vector3(2, 0, 0));
         Assert.False(GamePlayManager.isAll);
         Assert.False(allView.activeSelf);
         Assert.Equal(Blue, Tex(big).GetPixel(5, 5));
         Assert.Equal(1, big.minithingOnThis.childCount);
-        Assert.True(big.minithingOnThis.GetChild0().collider2D.enabled);
+        Assert.True(big.minithingOnThis.Cast<Transform>().First().collider2D.enabled);
 
         Tex(big).SetPixel(6, 6, Blue);
         Click(new Vector3(3, 2, 0));
         Assert.True(GamePlayManager.isAll);
         Assert.Equal(Blue, Tex(nails[2]).GetPixel(6, 6));
         Assert.Equal(1, nails[2].minithingOnThis.childCount);
-        Assert.False(nails[2].minithingOnThis.GetChild0().collider2D.enabled);
+        Assert.False(nails[2].minithingOnThis.Cast<Transform>().First().collider2D.enabled);
     }
 
     [Fact]
@@ -104,8 +104,7 @@ public class NailTests : Scene
     public void ApplyToAllCopiesTheBigNailToEveryNailOnceConfirmed()
     {
         DialogManager dialog = Dialog();
-        Make<Apply2AllButton>("Apply", new Vector3(-3, 2, 0), typeof(BoxCollider2D)).BIGFeet = big;
-        GameObject.Find("Apply").GetComponent<BoxCollider2D>().size = Vector2.one;
+        Button<Apply2AllButton>("Apply", new Vector3(-3, 2, 0)).BIGFeet = big;
         Host.Frame();
         Click(new Vector3(0, 0, 0));
         Tex(big).SetPixel(1, 1, Blue);
@@ -135,14 +134,5 @@ public class NailTests : Scene
         Assert.Equal("YES CANCEL NO", dialog.yesLabel.text + " " + dialog.cancelLabel.text + " " + dialog.noLabel.text);
         Assert.True(dialog.cancelButton.activeSelf);
         Assert.False(dialog.noButton.activeSelf);
-    }
-}
-
-static class TransformExtensions
-{
-    public static Transform GetChild0(this Transform t)
-    {
-        foreach (Transform child in t) return child;
-        return null;
     }
 }

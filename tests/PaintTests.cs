@@ -17,8 +17,7 @@ public class PaintTests : Scene
     /// <summary>Makes a drawing tool and presses it.</summary>
     ConfigDrawnButtonGUI Tool(DrawnFinal.MODE mode, Color color)
     {
-        ConfigDrawnButtonGUI tool = Make<ConfigDrawnButtonGUI>("Tool", new Vector3(3, 2, 0), typeof(BoxCollider2D));
-        tool.GetComponent<BoxCollider2D>().size = new Vector2(1, 1);
+        ConfigDrawnButtonGUI tool = Button<ConfigDrawnButtonGUI>("Tool", new Vector3(3, 2, 0));
         tool.drawn = drawn;
         tool.myMode = mode;
         tool.myDrawnColor = color;

@@ -1,13 +1,14 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts from an empty scene with a camera ("CameraP", with FullScreen) at the origin: 800 x 600 screen pixels, 100 a
-/// world unit, so the world point (x, y) is the screen point (400 + 100x, 300 + 100y).
+/// Each test starts from an empty scene with a camera ("CameraP", with FullScreen) at the origin:
+/// 800 x 600 screen pixels, 100 a world unit, so the world point (x, y) is the screen point (400 + 100x, 300 + 100y).
 /// </summary>
 public abstract class Scene
 {
@@ -32,7 +33,14 @@ public abstract class Scene
 
     protected static T Make<T>(string name, Vector3 position, params Type[] more) where T : Component
     {
-        T c = Make(name, position, more).AddComponent<T>();
+        return Make(name, position, more).AddComponent<T>();
+    }
+
+    /// <summary>A T on an object with a box collider one unit wide, so a click reaches it.</summary>
+    protected static T Button<T>(string name, Vector3 position) where T : Component
+    {
+        T c = Make<T>(name, position, typeof(BoxCollider2D));
+        c.GetComponent<BoxCollider2D>().size = Vector2.one;
         return c;
     }
 
@@ -77,7 +85,7 @@ public abstract class Scene
     }
 
     /// <summary>"LoadAdsApp" as the scene holds it, its settings pointed at the server's files.</summary>
-    protected static GameObject AdsApp(string policy = "policy.xml", string promo = "promo.xml")
+    protected static void AdsApp(string policy = "policy.xml", string promo = "promo.xml")
     {
         GameObject app = Make("LoadAdsApp", Vector3.zero);
         app.SetActive(false);
@@ -87,14 +95,10 @@ public abstract class Scene
         app.AddComponent<LoadXmlImage>().url = Server(promo);
         app.SetActive(true);
         Host.Run(0.1f);
-        return app;
     }
 
     protected static int Count(Texture2D t, Func<Color, bool> test)
     {
-        int n = 0;
-        foreach (Color c in t.GetPixels())
-            if (test(c)) n++;
-        return n;
+        return t.GetPixels().Count(test);
     }
 }

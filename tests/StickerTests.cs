@@ -100,8 +100,7 @@ public class StickerTests : Scene
         MiniItemManager.Action[] actions = { MiniItemManager.Action.zoomBig, MiniItemManager.Action.zoomSmall, MiniItemManager.Action.rotaionR, MiniItemManager.Action.rotationL, MiniItemManager.Action.del };
         for (int i = 0; i < actions.Length; i++)
         {
-            MiniItemManager button = Make<MiniItemManager>("Button" + i, new Vector3(i - 2, -2, 0), typeof(BoxCollider2D));
-            button.GetComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+            MiniItemManager button = Button<MiniItemManager>("Button" + i, new Vector3(i - 2, -2, 0));
             button.myAction = actions[i];
             button.transform.parent = panel.transform;
         }

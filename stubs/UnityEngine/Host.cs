@@ -98,6 +98,7 @@ namespace UnityEngine
             timers.RemoveAll(t => t.gone);
             DestroyMarked();
             Input.down = Input.up = false;
+            Input.touches = new Touch[0];
         }
 
         /// <summary>Runs frames of the given length for that many seconds of game time.</summary>
@@ -176,6 +177,7 @@ namespace UnityEngine
             Input.up = true;
         }
 
+        /// <summary>The touches of the next frame.</summary>
         public static void SetTouches(params Touch[] touches) { Input.touches = touches; }
 
         /// <summary>Empties the scene, the timers, the input, the clock and PlayerPrefs.</summary>
