@@ -44,7 +44,7 @@ static class Program
     static GameObject Button<T>(string name, float x, float y) where T : Component
     {
         GameObject g = Make(name, x, y, typeof(T), typeof(BoxCollider2D));
-        g.GetComponent<BoxCollider2D>().size = Vector2.one;
+        g.GetComponent<BoxCollider2D>().size = new Vector2(1, 1);
         return g;
     }
 

@@ -40,7 +40,7 @@ public abstract class Scene
     protected static T Button<T>(string name, Vector3 position) where T : Component
     {
         T c = Make<T>(name, position, typeof(BoxCollider2D));
-        c.GetComponent<BoxCollider2D>().size = Vector2.one;
+        c.GetComponent<BoxCollider2D>().size = new Vector2(1, 1);
         return c;
     }
 

@@ -21,10 +21,7 @@ namespace GoogleMobileAds.Api
         public AdSize(int width, int height) { Width = width; Height = height; }
     }
 
-    public class AdFailedToLoadEventArgs : EventArgs
-    {
-        public string Message;
-    }
+    public class AdFailedToLoadEventArgs : EventArgs { }
 
     public class CustomNativeEventArgs : EventArgs { }
 

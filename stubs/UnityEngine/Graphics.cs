@@ -88,7 +88,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public Rect rect = new Rect(0, 0, 1, 1);
 
         public static Camera main

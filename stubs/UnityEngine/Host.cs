@@ -22,8 +22,6 @@ namespace UnityEngine
             internal int fromFrame;
             internal bool cancelled;
             internal IEnumerator routine;
-            internal Coroutine coroutine;
-            object waitFor;
 
             internal Timer(MonoBehaviour owner, string method, float delay, float repeat)
             {
@@ -34,14 +32,7 @@ namespace UnityEngine
                 fromFrame = Time.frameCount + 1;
             }
 
-            internal bool due
-            {
-                get
-                {
-                    Coroutine inner = waitFor as Coroutine;
-                    return Time.frameCount >= fromFrame && at <= Time.time + 1e-4f && (inner == null || inner.done);
-                }
-            }
+            internal bool due { get { return Time.frameCount >= fromFrame && at <= Time.time + 1e-4f; } }
 
             internal bool gone { get { return cancelled || !owner || (routine != null && !owner.gameObject.activeInHierarchy); } }
 
@@ -69,11 +60,10 @@ namespace UnityEngine
                 }
                 if (!more)
                 {
-                    coroutine.done = cancelled = true;
+                    cancelled = true;
                     return;
                 }
-                waitFor = routine.Current;
-                WaitForSeconds wait = waitFor as WaitForSeconds;
+                WaitForSeconds wait = routine.Current as WaitForSeconds;
                 at = Time.time + (wait == null ? 0 : wait.seconds);
                 fromFrame = Time.frameCount + 1;
             }

@@ -28,7 +28,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public override bool Equals(object o) { return this == o as Object; }
         public override int GetHashCode() { return id; }
-        public override string ToString() { return name; }
 
         /// <summary>Marks the object to go at the end of this frame.</summary>
         public static void Destroy(Object o)
@@ -193,7 +192,7 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public string tag { get { return gameObject.tag; } }
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
         public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
@@ -306,18 +305,14 @@ namespace UnityEngine
         /// <summary>Runs the routine up to its first yield now, then on game time.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            Coroutine c = new Coroutine();
-            Host.Timer t = new Host.Timer(this, null, 0, -1) { routine = routine, coroutine = c };
+            Host.Timer t = new Host.Timer(this, null, 0, -1) { routine = routine };
             t.Step();
-            if (!c.done) Host.timers.Add(t);
-            return c;
+            if (!t.cancelled) Host.timers.Add(t);
+            return new Coroutine();
         }
     }
 
-    public class Coroutine
-    {
-        internal bool done;
-    }
+    public class Coroutine { }
 
     public class Transform : Component, IEnumerable
     {
