@@ -43,7 +43,6 @@ namespace UnityEngine
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
             GameObject copy = source.CloneTree(null, copies);
-            foreach (Component c in copies.Values.OfType<Component>()) c.Remap(copies);
             copy.name = source.name + "(Clone)";
             if (position.HasValue) copy.transform.position = position.Value;
             if (rotation.HasValue) copy.transform.rotation = rotation.Value;
@@ -226,7 +225,7 @@ namespace UnityEngine
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
         /// <summary>Calls a message method, public or private, of this component's class or its bases.</summary>
-        internal object Send(string method, object value = null)
+        internal void Send(string method, object value = null)
         {
             string key = GetType().FullName + "." + method;
             MethodInfo m;
@@ -237,38 +236,17 @@ namespace UnityEngine
                         .FirstOrDefault(x => x.Name == method && x.GetParameters().Length <= 1);
                 methods[key] = m;
             }
-            if (m == null) return null;
+            if (m == null) return;
             object result;
             try { result = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }); }
             catch (TargetInvocationException e)
             {
                 // As in the engine, a script's exception is logged and the frame goes on.
                 Debug.Log(e.InnerException);
-                return null;
+                return;
             }
             IEnumerator routine = result as IEnumerator;
             if (routine != null && this is MonoBehaviour) ((MonoBehaviour)this).StartCoroutine(routine);
-            return result;
-        }
-
-        /// <summary>After Instantiate: points fields that named the original's parts at the copy's.</summary>
-        internal void Remap(Dictionary<Object, Object> copies)
-        {
-            if (this is Transform) return;
-            for (Type t = GetType(); t != typeof(Component); t = t.BaseType)
-            {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    Object o = f.GetValue(this) as Object;
-                    if (!ReferenceEquals(o, null) && copies.ContainsKey(o)) f.SetValue(this, copies[o]);
-                    Object[] list = f.GetValue(this) as Object[];
-                    if (list == null || !list.Any(x => !ReferenceEquals(x, null) && copies.ContainsKey(x))) continue;
-                    Array remapped = (Array)list.Clone();
-                    for (int i = 0; i < list.Length; i++)
-                        if (!ReferenceEquals(list[i], null) && copies.ContainsKey(list[i])) remapped.SetValue(copies[list[i]], i);
-                    f.SetValue(this, remapped);
-                }
-            }
         }
     }
 
