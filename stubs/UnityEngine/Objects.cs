@@ -35,17 +35,15 @@ namespace UnityEngine
             if (Alive(o) && !Host.toDestroy.Contains(o)) Host.toDestroy.Add(o);
         }
 
-        public static Object Instantiate(Object original) { return Instantiate(original, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Instantiate(original, position, (Quaternion?)rotation); }
-
-        static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
+        /// <summary>Copies the object with its children and components, puts it there and wakes it.</summary>
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
             GameObject copy = source.CloneTree(null, copies);
             copy.name = source.name + "(Clone)";
-            if (position.HasValue) copy.transform.position = position.Value;
-            if (rotation.HasValue) copy.transform.rotation = rotation.Value;
+            copy.transform.position = position;
+            copy.transform.rotation = rotation;
             foreach (GameObject g in copy.Subtree())
             {
                 g.inScene = true;
@@ -75,8 +73,6 @@ namespace UnityEngine
         bool active = true;
         public string tag = "Untagged";
         public Transform transform { get; private set; }
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name, params Type[] types)
         {
