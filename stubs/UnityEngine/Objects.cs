@@ -139,8 +139,7 @@ namespace UnityEngine
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        public Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
-        public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
+        public T GetComponent<T>() where T : Component { return (T)components.FirstOrDefault(c => !c.destroyed && c is T); }
         public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
 
         public static GameObject Find(string name)
@@ -188,7 +187,6 @@ namespace UnityEngine
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public string tag { get { return gameObject.tag; } }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
         public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }

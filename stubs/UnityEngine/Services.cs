@@ -48,7 +48,6 @@ namespace UnityEngine
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         public readonly byte[] bytes;
         public readonly string error;
-        public bool isDone { get { return true; } }
 
         public WWW(string url)
         {
