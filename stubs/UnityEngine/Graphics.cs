@@ -131,21 +131,19 @@ namespace UnityEngine
                 SpriteRenderer sr = GetComponent<SpriteRenderer>();
                 Vector2 pivot = sr != null && sr.sprite != null && !(this is BoxCollider2D) ? sr.sprite.normalizedPivot : new Vector2(0.5f, 0.5f);
                 Vector3 scale = transform.lossyScale;
-                Vector2 size = new Vector2(Math.Abs(localSize.x * scale.x), Math.Abs(localSize.y * scale.y));
+                Vector2 local = localSize;
+                Vector2 size = new Vector2(Math.Abs(local.x * scale.x), Math.Abs(local.y * scale.y));
                 Vector3 centre = transform.position + new Vector3((0.5f - pivot.x) * size.x, (0.5f - pivot.y) * size.y, 0);
                 return new Bounds(centre, size);
             }
         }
 
-        internal bool Contains(Vector2 p)
-        {
-            Bounds b = bounds;
-            return p.x >= b.min.x && p.x <= b.max.x && p.y >= b.min.y && p.y <= b.max.y;
-        }
+        internal bool Contains(Vector2 p) { return Overlaps(bounds, new Bounds(p, Vector3.zero)); }
+        internal bool Overlaps(Collider2D o) { return Overlaps(bounds, o.bounds); }
 
-        internal bool Overlaps(Collider2D o)
+        /// <summary>Whether two boxes meet in x and y; 2D physics leaves z out.</summary>
+        static bool Overlaps(Bounds a, Bounds b)
         {
-            Bounds a = bounds, b = o.bounds;
             return a.min.x <= b.max.x && a.max.x >= b.min.x && a.min.y <= b.max.y && a.max.y >= b.min.y;
         }
     }
