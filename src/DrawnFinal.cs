@@ -136,7 +136,7 @@ public class DrawnFinal : MonoBehaviour {
 			inReset = false;
 		}
 
-		float max_delta = R;
+		float max_delta = mode == MODE.BIGCO ? R * 3 + 1 : R;
 		int start_y = (int)Mathf.Clamp (Mathf.Min (from.y, to.y) - max_delta, 0, eraseTex.height);
 		int start_x = (int)Mathf.Clamp (Mathf.Min (from.x, to.x) - max_delta, 0, eraseTex.width);
 

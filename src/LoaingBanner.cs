@@ -130,6 +130,7 @@ public class LoaingBanner : MonoBehaviour {
                 if (MyAdsManager.interstitial.IsLoaded())
                 {
                     CancelInvoke();
+                    Next();
                     MyAdsManager.ShowInterStitial();
                 }
                 else//admob ad not load yet

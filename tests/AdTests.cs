@@ -21,10 +21,10 @@ public class AdTests : Scene
         return loading;
     }
 
-    static string Policy(int caseToUse)
+    static string Policy(int caseToUse, int loadTime = 5)
     {
         string file = Path.GetTempFileName();
-        File.WriteAllText(file, "<policy><caseToUse>" + caseToUse + "</caseToUse></policy>");
+        File.WriteAllText(file, "<policy><loadTime>" + loadTime + "</loadTime><caseToUse>" + caseToUse + "</caseToUse></policy>");
         return file;
     }
 
@@ -77,6 +77,14 @@ public class AdTests : Scene
         Host.Run(1.5f);
         Assert.Equal(0, MyAdsManager.GetNumAdsShow());
         Host.Run(0.6f);
+        Assert.Equal(1, MyAdsManager.GetNumAdsShow());
+        Host.Run(0.3f);
+        Assert.False(done.activeSelf);
+        Assert.True(MyAdsManager.banner.visible);
+
+        NewScene();
+        Loading(Policy(2, 0));
+        screen.SetActive(true);
         Assert.Equal(1, MyAdsManager.GetNumAdsShow());
         Host.Run(0.3f);
         Assert.False(done.activeSelf);

@@ -65,11 +65,11 @@ public class PaintTests : Scene
         Stroke(-5, 5);
         Assert.Equal(new Color(1, 1, 1, 0.1f), Painted.GetPixel(60, 85));
         Assert.Equal(Red, Painted.GetPixel(120, 85));
-        Assert.Equal(Color.white, Painted.GetPixel(160, 110));
+        Assert.Equal(Color.white, Painted.GetPixel(120, 145));
 
         Tool(DrawnFinal.MODE.BIGCO, Red);
         Stroke(-5, 5);
-        Assert.Equal(Red, Painted.GetPixel(160, 110));
+        Assert.Equal(Red, Painted.GetPixel(120, 145));
     }
 
     [Fact]
