@@ -1,6 +1,7 @@
 // Stand-in for the iTween plug-in: one iTween component on the tweened object for each tween, run on
-// game time after its delay, with linear and easeOutCirc easing, none, loop and pingPong looping, and
-// the oncomplete message sent to its target (the tweened object by default) when a tween ends.
+// game time after its delay (again before each cycle of a loop), with linear and easeOutCirc easing,
+// none, loop and pingPong looping, and the oncomplete message sent to its target (the tweened object
+// by default) at the end of each cycle.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -106,7 +107,8 @@ public class iTween : MonoBehaviour
             SendComplete();
             return;
         }
-        elapsed = delay;
+        SendComplete();
+        elapsed = 0;
         if (loop == LoopType.pingPong && kind != Kind.shake)
         {
             Vector3 back = from;
