@@ -99,15 +99,14 @@ public class iTween : MonoBehaviour
             value = Vector3.Lerp(from, to, eased);
         }
         if (t < 1) return;
+        SendComplete();
         LoopType loop = Arg("looptype", LoopType.none);
         if (loop == LoopType.none)
         {
             enabled = false;
             Destroy(this);
-            SendComplete();
             return;
         }
-        SendComplete();
         elapsed = 0;
         if (loop == LoopType.pingPong && kind != Kind.shake)
         {
