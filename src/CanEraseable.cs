@@ -255,8 +255,9 @@ public abstract class CanEraseable : MonoBehaviour {
 	
 	static Vector2 NearestPointStrict (Vector2 lineStart, Vector2 lineEnd, Vector2 point) {
 		Vector2 fullDirection = lineEnd-lineStart;
+		// If from equals to, the segment is that one point, which has no direction to normalise.
+		if (fullDirection.sqrMagnitude == 0) return lineStart;
 		Vector2 lineDirection = Normalize (fullDirection);
-		// If from equals to, the direction is zero length and normalising divides by zero.
 		float closestPoint = Vector2.Dot(point-lineStart,lineDirection)/Vector2.Dot (lineDirection,lineDirection);
 		return lineStart+Mathf.Clamp(closestPoint,0,fullDirection.magnitude)*lineDirection;
 	}

@@ -102,10 +102,10 @@ public class DrawnFinal : MonoBehaviour {
 				float myBo = 1;
 				Vector3 tMC = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 				tMC -= transform.position;
-				// Stamps muc centred on the pointer each frame; its size is clipped by the space
-				// to the right and above.
-				int mcX = (int)(tMC.x * 100) + eraseTex.width / 2 - (int)myBo / 2;
-				int mcY = (int)(tMC.y * 100) + eraseTex.height / 2 - (int)myBo / 2;
+				// Stamps muc centred on the pointer each frame, kept inside the texture on the left
+				// and below; its size is clipped by the space to the right and above.
+				int mcX = Mathf.Clamp ((int)(tMC.x * 100) + eraseTex.width / 2 - (int)myBo / 2, muc.width / 2, eraseTex.width);
+				int mcY = Mathf.Clamp ((int)(tMC.y * 100) + eraseTex.height / 2 - (int)myBo / 2, muc.height / 2, eraseTex.height);
 				int mucW = Mathf.Clamp (muc.width, 0, eraseTex.width-mcX);
 				int mucH = Mathf.Clamp (muc.height, 0, eraseTex.height-mcY);
 				Debug.Log (mucW + "," + mucH);
@@ -257,6 +257,7 @@ public class DrawnFinal : MonoBehaviour {
 	
 	static Vector2 NearestPointStrict (Vector2 lineStart, Vector2 lineEnd, Vector2 point) {
 		Vector2 fullDirection = lineEnd-lineStart;
+		if (fullDirection.sqrMagnitude == 0) return lineStart;
 		Vector2 lineDirection = Normalize (fullDirection);
 		float closestPoint = Vector2.Dot(point-lineStart,lineDirection)/Vector2.Dot (lineDirection,lineDirection);
 		return lineStart+Mathf.Clamp(closestPoint,0,fullDirection.magnitude)*lineDirection;

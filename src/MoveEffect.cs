@@ -73,14 +73,15 @@ public class MoveEffect : MonoBehaviour {
 	}
 
 	void doAction2(){
-		// Delayed variant works in local space, yet direct points are read as world positions.
+		// Delayed variant works in local space; direct points are world positions, so the end is
+		// taken into the parent's space.
 		Vector3 oP = transform.localPosition;
 		if (StartMode == STARTPOSTIONMODE.USEDIRECTPOS)
-			transform.localPosition = startPoint.position;
+			transform.position = startPoint.position;
 		if (StartMode == STARTPOSTIONMODE.USEOFFSETPOS)
 			transform.localPosition = oP + startOffsetPos;
 		if (EndMode == STARTPOSTIONMODE.USEDIRECTPOS)
-			endP = endPoint.position;
+			endP = transform.parent == null ? endPoint.position : transform.parent.InverseTransformPoint (endPoint.position);
 		if (EndMode == STARTPOSTIONMODE.USEOFFSETPOS)
 			endP = oP + endOffsetPos;
 		iTween.MoveTo (gameObject, iTween.Hash ("position", endP, "easetype", easetype, "time", time, "oncomplete", "onC", "looptype", looptype,"islocal",true));

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections.Generic;
 
 /// <summary>
 /// Drags this object with the mouse and destroys it once it leaves the bounds taken from its
@@ -20,10 +21,10 @@ public class SimpleDrag : MonoBehaviour
     Image fa;
     float z;
     /// <summary>
-    /// Static, so every SimpleDrag shares the bounds captured by whichever one found the parent
-    /// collider still enabled.
+    /// Static and keyed by the parent's collider, so siblings share the bounds captured by
+    /// whichever one found that collider still enabled.
     /// </summary>
-    static Bounds bound2Check;
+    static Dictionary<Collider2D, Bounds> bound2Check = new Dictionary<Collider2D, Bounds>();
     void Awake()
     {
         thingStartPosition = transform.localPosition;
@@ -36,7 +37,7 @@ public class SimpleDrag : MonoBehaviour
         {
             // Captured only while the collider is enabled. The first sibling to start disables it,
             // so later siblings keep this stored value.
-            bound2Check = new Bounds(transform.parent.collider2D.bounds.center, transform.parent.collider2D.bounds.size);
+            bound2Check[parentCol] = new Bounds(transform.parent.collider2D.bounds.center, transform.parent.collider2D.bounds.size);
         }
         // Disabling the parent collider stops it from taking mouse hits meant for the child.
         transform.parent.collider2D.enabled = false;
@@ -71,7 +72,7 @@ public class SimpleDrag : MonoBehaviour
     {
         // Destroys the object as soon as its collider's bounds stop overlapping the stored bounds,
         // including while it is being dragged.
-        if(!bound2Check.Intersects(collider2D.bounds))
+        if(!bound2Check[parentCol].Intersects(collider2D.bounds))
         {
             Destroy(gameObject);
         }

@@ -51,7 +51,9 @@ public class EffectTests : Scene
     [Fact]
     public void ADraggedThingFollowsTheMouseAndGoesOnceOutOfItsParent()
     {
-        GameObject drag = Dragged(Vector3.zero);
+        GameObject drag = Dragged(Vector3.zero), other = Dragged(Vector3.zero);
+        other.transform.parent.position = new Vector3(10, 0, 0);
+        other.SetActive(true);
         drag.SetActive(true);
         Host.Frame();
         Host.Press(420, 300);

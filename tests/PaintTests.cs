@@ -82,6 +82,7 @@ public class PaintTests : Scene
         Click(new Vector3(3, 2, 0));
         Stroke(-5, 0);
         Assert.Equal(green, Painted.GetPixel(60, 85));
+        Assert.Equal(Color.white, Painted.GetPixel(8, 57));
 
         Tool(DrawnFinal.MODE.DEL, Red);
         Stroke(0, 5);
@@ -101,6 +102,8 @@ public class PaintTests : Scene
         Assert.Equal(blue, Painted.GetPixel(100, 100));
         Assert.Equal(Color.white, Painted.GetPixel(95, 100));
         Assert.Equal(90, Count(Painted, c => c == blue));
+        Stroke(-10, -10);
+        Assert.Equal(blue, Painted.GetPixel(1, 100));
     }
 
     [Fact]

@@ -328,6 +328,8 @@ namespace UnityEngine
             return new Vector3(p.x / localScale.x, p.y / localScale.y, p.z / localScale.z);
         }
 
+        public Vector3 InverseTransformPoint(Vector3 position) { return ToLocal(position); }
+
         public Vector3 position
         {
             get { return parent == null ? localPosition : parent.ToWorld(localPosition); }
