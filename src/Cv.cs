@@ -6,11 +6,11 @@ public class Cv : MonoBehaviour {
 	void Start () {
 		// Projecting this object's world position gives a 0..1 viewport point; pinning both
 		// anchors there keeps the UI element at that spot.
-		Vector2 viewportPoint = (Vector2)this.gameObject.transform.position; 
-		Vector2 p = (Vector2)Camera.main.WorldToViewportPoint(viewportPoint) ;
-		RectTransform tt = this.GetComponent<RectTransform>() as RectTransform;
-		tt.anchorMin = p;
-		tt.anchorMax = p;
+		Vector2 worldPoint = this.gameObject.transform.position; 
+		Vector2 p = Camera.main.WorldToViewportPoint(worldPoint) ;
+		RectTransform rect = this.GetComponent<RectTransform>();
+		rect.anchorMin = p;
+		rect.anchorMax = p;
 		
 	}
 	
