@@ -117,7 +117,6 @@ public abstract class CanEraseable : MonoBehaviour {
 			int width = (int)(end_x-start_x);
 			int height = (int)(end_y - start_y);
 
-			float inRadiusSq = R*R;
 			// One pixel beyond R is still touched so the stroke edge is not jagged.
 			float outRadiusSq = (R+1)*(R+1);
 		

@@ -146,7 +146,6 @@ public class DrawnFinal : MonoBehaviour {
 		int width = (int)(end_x - start_x);
 		int height = (int)(end_y - start_y);
 
-		float inRadiusSq = R * R;
 		float outRadiusSq = (R + 1) * (R + 1);
 		// BIGCO reaches about three times the radius; e.g. R 30 gives (91)^2 = 8281.
 		if (mode == MODE.BIGCO)
@@ -166,7 +165,7 @@ public class DrawnFinal : MonoBehaviour {
 						for (int ix=0; ix<width; ix++) {
 								Vector2 pixel = new Vector2 (ix, iy) + start_pixel;
 								Vector2 pixelPoint = pixel + new Vector2 (0.5f, 0.5f);
-								float sqrDistance = (pixelPoint - NearestPointStrict ((Vector2)from, (Vector2)to, pixelPoint)).sqrMagnitude;
+								float sqrDistance = (pixelPoint - NearestPointStrict (from, to, pixelPoint)).sqrMagnitude;
 								if (sqrDistance > outRadiusSq)
 										continue;
 

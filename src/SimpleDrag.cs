@@ -91,9 +91,6 @@ public class SimpleDrag : MonoBehaviour
         if (!this.enabled) return;
         Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
         Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
-        Vector3 fuck = transform.position;
-        fuck.x = curPosition.x;
-        fuck.y = curPosition.y;
         transform.position = curPosition;
     }
     void OnMouseUp()

@@ -13,18 +13,16 @@ public class TextManager : MonoBehaviour {
 	}
 
     /// <summary>
-    /// y runs across start's width and x across its height. end must be at least that large and
+    /// Copies every pixel of from to the same place in to, which must be at least that large and
     /// writable.
     /// </summary>
-    public static void CopyText(Texture2D start, Texture2D end)
+    public static void CopyText(Texture2D from, Texture2D to)
     {
-        Texture2D from = start;
-        Texture2D to = end;
-        for (int y = 0; y < from.width; y++)
+        for (int x = 0; x < from.width; x++)
         {
-            for (int x = 0; x < from.height; x++)
+            for (int y = 0; y < from.height; y++)
             {
-                to.SetPixel(y, x, from.GetPixel(y, x));
+                to.SetPixel(x, y, from.GetPixel(x, y));
             }
         }
       
