@@ -1,11 +1,11 @@
 using UnityEngine;
 
 public class ClearnDustAddIn : MonoBehaviour {
-	int temp = 0;
+	int numDone = 0;
 	public int numOfDust = 1;
 	// Use this for initialization
 	void Start () {
-		temp = 0;
+		numDone = 0;
 	}
 	
 	// Update is called once per frame
@@ -17,8 +17,8 @@ public class ClearnDustAddIn : MonoBehaviour {
 	/// Counts each call; true from the numOfDust-th call on.
 	/// </summary>
 	public bool canDel(){
-		temp++;
-		if (temp < numOfDust)
+		numDone++;
+		if (numDone < numOfDust)
 			return false;
 
 		return true;

@@ -17,9 +17,9 @@ public class ColorDes : MonoBehaviour {
 	/// Colours match when their RGB distance is under 0.1; alpha is ignored.
 	/// </summary>
 	public static bool Compare(Color x, Color y){
-		Color ccColor = x-y;
-		Vector3 x1Color = new Vector3(ccColor.r,ccColor.g,ccColor.b);
-		if(x1Color.magnitude<0.1f){  
+		Color difference = x-y;
+		Vector3 rgbDifference = new Vector3(difference.r,difference.g,difference.b);
+		if(rgbDifference.magnitude<0.1f){  
 			return true;
 		}
 		return false;
@@ -29,9 +29,9 @@ public class ColorDes : MonoBehaviour {
 	/// As Compare, with the caller's threshold.
 	/// </summary>
 	public static bool CompareValue(Color x, Color y,float value){
-		Color ccColor = x-y;
-		Vector3 x1Color = new Vector3(ccColor.r,ccColor.g,ccColor.b);
-		if(x1Color.magnitude<value){
+		Color difference = x-y;
+		Vector3 rgbDifference = new Vector3(difference.r,difference.g,difference.b);
+		if(rgbDifference.magnitude<value){
 			return true;
 		}
 		return false;

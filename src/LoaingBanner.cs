@@ -5,7 +5,7 @@ using UnityEngine;
 /// from LoadRemotePolicy, then runs one of three orderings of progress bar and interstitial.
 /// </summary>
 public class LoaingBanner : MonoBehaviour {
-    GameObject canvasPause;
+    GameObject bar;
     int loadTime=5;
     int showTime = 2;
 
@@ -71,7 +71,7 @@ public class LoaingBanner : MonoBehaviour {
     }
     public void startCaseone()
     {
-            canvasPause.SetActive(true);
+            bar.SetActive(true);
             // With loadTime 5 the speed is 0.4. A loadTime of 0 gives infinity rather than an
             // exception, since the division is in float.
             float animationShow = 2 / (float)loadTime;
@@ -84,8 +84,8 @@ public class LoaingBanner : MonoBehaviour {
     }
     void docase1()//progress trước ad sau
     {
-        canvasPause = GameObject.Find("bar");
-        canvasPause.SetActive(false);
+        bar = GameObject.Find("bar");
+        bar.SetActive(false);
 
         // The interstitial is offered only while GetNumAdsShow is below 4.
         if (MyAdsManager.GetNumAdsShow() < 4)

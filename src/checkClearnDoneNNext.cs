@@ -4,7 +4,7 @@ using UnityEngine;
 /// Counts finished dust areas and, after numOfDust of them, moves myO in to newPos once.
 /// </summary>
 public class checkClearnDoneNNext : MonoBehaviour {
-	int tempNum = 0;
+	int numDone = 0;
 	private bool isshow = false;
 	public Transform newPos;
 	private ClearDust[] myClearns;
@@ -25,9 +25,9 @@ public class checkClearnDoneNNext : MonoBehaviour {
 		if (isshow)
 			return;
 
-		tempNum++;
+		numDone++;
 		// Each call counts one area; myO appears only on the numOfDust-th call.
-		if (tempNum < numOfDust)
+		if (numDone < numOfDust)
 			return;
 		myO.SetActive (true);
 		iTween.MoveTo (myO, iTween.Hash ("position", newPos, "time", 1, "oncomplete", "onE","oncompletetarget", gameObject));
