@@ -13,7 +13,7 @@ public abstract class CanEraseable : MonoBehaviour {
 	public GameObject pen;
 	
 	public int R = 30;
-	Vector3 adjust = new Vector3(0,0,0);
+	Vector3 adjust = Vector3.zero;
 	Texture2D eraseTex;
 	public Texture2D currentTex;
 	

@@ -20,7 +20,7 @@ public class DrawnFinal : MonoBehaviour {
 
 	public Color myColor ;
 	public int R = 30;
-	Vector3 adjust = new Vector3(0,0,0);
+	Vector3 adjust = Vector3.zero;
 	SpriteRenderer render;
 	Texture2D eraseTex;
 	Texture2D currentTex;

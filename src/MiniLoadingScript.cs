@@ -43,7 +43,7 @@ public class MiniLoadingScript : MonoBehaviour {
             Debug.Log(i+" s");
 			yield return new WaitForSeconds(1f);
         
-			sr.sprite = SpriteCutter.Cut (tempSprite, 1, (i)*(1f/TimeToLoad), new Vector2 (0f, 0f));
+			sr.sprite = SpriteCutter.Cut (tempSprite, 1, (i)*(1f/TimeToLoad), Vector2.zero);
             if (i == 5)
             {
                 MyAdsManager.ShowInterStitial();
